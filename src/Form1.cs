@@ -550,7 +550,7 @@ namespace WindowsApplication5
 			{
 				if (!File.Exists(filename))
 				{
-						MessageBox.Show("japan.cvs \r\n がありません\r\n\r\n　終了します", "ファイルがありません");
+						MessageBox.Show("japan.csv \r\n がありません\r\n\r\n　終了します", "ファイルがありません");
 						Application.Exit();
 				}
 				else if (!File.Exists("pikoon.wav"))
