@@ -819,6 +819,8 @@ namespace WindowsApplication5
 
 						printbrush_string("(0～9)",342,try_dis,"OrangeRed","OrangeRed",18,1);
 						printbrush_string("(0～9)",340,19,"SandyBrown","Orange",18,1);
+						zen_fou = "";
+						kei_fou = "";
 						button_ken.Text = "解答";
 						break;
 
@@ -1179,8 +1181,8 @@ namespace WindowsApplication5
 					tkei = rand.NextDouble() * rtb_line/8;
 					tkei = System.Math.Ceiling(tkei);
 					// Worked example: with rtb_line = 200 the band is 25 rows. At level 3, Ceiling
-					// gives 1 to 25, and adding 75 gives rows 76 to 100.
-					tkei += (rtb_line/8)*try_level ;
+					// gives 1 to 25, and adding 50 gives rows 51 to 75.
+					tkei += (rtb_line/8)*(try_level-1) ;
 					try_all = try_easy;
 					break;
 			}

@@ -22,6 +22,10 @@ namespace WindowsApplication5.Tests
 		public Form1Tests()
 		{
 			Environment.CurrentDirectory = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
+			// The statics as a new process has them.
+			Form1.modetype = 1;
+			Form1.zen_fou = "";
+			Form1.try_que = 0;
 			form = new Form1();
 			form.Show();
 		}
@@ -149,6 +153,64 @@ namespace WindowsApplication5.Tests
 			Assert.Equal("2019年", Form1.kei_fou);
 			Press("down");
 			Assert.Equal("2019年", Form1.kei_fou);
+		}
+
+		private static double Answer()
+		{
+			return (double)typeof(Form1).GetField("try_ans", Hidden).GetValue(null);
+		}
+
+		[Fact]
+		public void Training_AWholeQuizCountsTheRightAnswersAndShowsTheRate()
+		{
+			Press("Try");
+			Press("1");
+			Assert.Equal(1, Form1.try_level);
+			for (int tick = 0; tick < 6; tick++)
+				Tick("timer2");
+			Func<string> result = WhenDialog(delegate { });
+			for (int question = 1; question <= 10; question++)
+			{
+				Assert.Equal(question, Form1.try_que);
+				Keys((Answer() + (question == 2 ? 1 : 0)).ToString());
+				Press("ken");
+				Tick("timer2");
+			}
+			Assert.Equal(9, Form1.try_ansu);
+			Assert.Equal("End", Form1.zen_fou);
+			Assert.Contains("正解率 90%", result());
+
+			Press("5");
+			Assert.Equal(0, Form1.try_level);
+		}
+
+		[Fact]
+		public void Training_Level8AsksOnlyTheLastEighth()
+		{
+			Press("Try");
+			Press("8");
+			string[] events = (string[])Field("tb_deki");
+			int rows = (int)Field("rtb_line");
+			System.Collections.Generic.HashSet<int> asked = new System.Collections.Generic.HashSet<int>();
+			for (int draw = 0; draw < 50; draw++)
+			{
+				typeof(Form1).GetMethod("try_qus", Hidden).Invoke(form, null);
+				asked.Add(Array.IndexOf(events, Form1.zen_fou, 1));
+				System.Threading.Thread.Sleep(1);
+			}
+			foreach (int row in asked)
+				Assert.InRange(row, rows / 8 * 7 + 1, rows - 1);
+			Assert.True(asked.Count > 1);
+		}
+
+		[Fact]
+		public void Training_AnswerAfterASearchDoesNotThrow()
+		{
+			Keys("1600");
+			Press("ken");
+			Press("Try");
+			Press("ken");
+			Assert.Equal("", Form1.kei_fou);
 		}
 	}
 }
