@@ -530,7 +530,9 @@ namespace WindowsApplication5
 			this.Text = "歴卓　Ver1.1";
 			this.TopMost = true;
 			this.TransparencyKey = System.Drawing.Color.Gainsboro;
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
 			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Closed += new System.EventHandler(this.Form1_Closed);
 			this.ResumeLayout(false);
 
 		}

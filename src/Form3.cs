@@ -39,7 +39,7 @@ namespace WindowsApplication5
 			this.textBox1.ReadOnly = true;
 			this.textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.textBox1.Size = new System.Drawing.Size(464, 400);
-			this.textBox1.TabIndex = 0;
+			this.textBox1.TabIndex = 1;
 			this.textBox1.Text = "";
 			// 
 			// button1
@@ -47,7 +47,7 @@ namespace WindowsApplication5
 			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button1.Location = new System.Drawing.Point(200, 416);
 			this.button1.Name = "button1";
-			this.button1.TabIndex = 1;
+			this.button1.TabIndex = 0;
 			this.button1.Text = "閉じる";
 			// 
 			// Form3

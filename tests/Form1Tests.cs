@@ -212,5 +212,105 @@ namespace WindowsApplication5.Tests
 			Press("ken");
 			Assert.Equal("", Form1.kei_fou);
 		}
+
+		[Fact]
+		public void Clock_DrawsTheTimeAndCyclesFourTypes()
+		{
+			PictureBox picture = (PictureBox)Field("pictureBox1");
+			Press("Time");
+			Assert.True(((Timer)Field("timer1")).Enabled);
+			picture.Image = null;
+			Tick("timer1");
+			Assert.NotNull(picture.Image);
+			Assert.Equal(Color.White, picture.BackColor);
+			foreach (int type in new[] { 1, 2, 3, 0 })
+			{
+				Press("Time");
+				Assert.Equal(type, Form1.timer_type);
+				Color before = picture.BackColor;
+				Tick("timer1");
+				Assert.Equal(type % 2 == 1, picture.BackColor != before && picture.BackColor != Color.White);
+			}
+		}
+
+		[Fact]
+		public void Transparency_Toggles()
+		{
+			Press("Tou");
+			Assert.Equal(0.6, form.Opacity, 2);
+			Assert.Equal(Color.Red, ((Button)Field("button_Tou")).BackColor);
+			Press("Tou");
+			Assert.Equal(1.0, form.Opacity, 2);
+		}
+
+		[Fact]
+		public void List_ShowsEveryRowUnderItsEra()
+		{
+			Func<string> list = WhenDialog(delegate { });
+			Menu("menuItem11");
+			Assert.StartsWith("年表一覧|閉じる|日本史年表\r\n\r\n[弥生]\r\n 57\t倭の奴国王", list());
+			Assert.Contains("\r\n 1600\t関ヶ原の戦い\r\n\r\n[江戸]\r\n 1603\t", list());
+			Assert.Equal(File.ReadAllLines("japan.csv").Length - 1, list().Split('\t').Length - 1);
+		}
+
+		[Fact]
+		public void Version_ShowsTheTitleRowsNameAndVersion()
+		{
+			Func<string> version = WhenDialog(delegate { });
+			Menu("menuItem4");
+			Assert.Equal("バージョン情報|OK|Ver1.1|歴卓|", version());
+		}
+
+		[Fact]
+		public void AlwaysOnTop_TogglesWithItsCheckMark()
+		{
+			Menu("menuItem5");
+			Assert.False(form.TopMost);
+			Assert.False(((MenuItem)Field("menuItem5")).Checked);
+			Menu("menuItem5");
+			Assert.True(form.TopMost);
+			Assert.True(((MenuItem)Field("menuItem5")).Checked);
+		}
+
+		[Fact]
+		public void BackgroundColour_ComesFromTheDialog()
+		{
+			((ColorDialog)Field("colorDialog1")).Color = Color.Olive;
+			WhenDialog(delegate { });
+			Menu("menuItem8");
+			Assert.Equal(Color.Olive, form.BackColor);
+		}
+
+		[Fact]
+		public void ButtonColour_ComesFromTheDialog()
+		{
+			((ColorDialog)Field("colorDialog1")).Color = Color.Pink;
+			WhenDialog(delegate { });
+			Menu("menuItem9");
+			foreach (string key in new[] { "0", "5", "9", "ken", "up", "down", "ac", "del" })
+				Assert.Equal(Color.Pink, ((Button)Field("button_" + key)).BackColor);
+			Assert.NotEqual(Color.Pink, ((Button)Field("button_Tou")).BackColor);
+		}
+
+		[Fact]
+		public void OsVersion_NamesTheWindowsVersion()
+		{
+			Func<string> message = WhenDialog(delegate { });
+			Menu("menuItem7");
+			Assert.Equal("OSバージョン|OK|", message());
+		}
+
+		[Fact]
+		public void Quit_FadesOutAndClosesFromTheMenuAndTheCloseBox()
+		{
+			form.Close();
+			Assert.Equal(0.0, form.Opacity, 2);
+			Assert.Null(Field("buffer1"));
+
+			Form1 other = new Form1();
+			other.Show();
+			typeof(Form1).GetMethod("menuItem3_Click", Hidden).Invoke(other, new object[] { null, EventArgs.Empty });
+			Assert.True(other.IsDisposed);
+		}
 	}
 }
