@@ -312,5 +312,22 @@ namespace WindowsApplication5.Tests
 			typeof(Form1).GetMethod("menuItem3_Click", Hidden).Invoke(other, new object[] { null, EventArgs.Empty });
 			Assert.True(other.IsDisposed);
 		}
+
+		[Fact]
+		public void Help_OpensMyhelpChmInTheViewer()
+		{
+			string viewer = Path.Combine(Path.GetTempPath(), "help-viewer.sh");
+			string opened = viewer + ".txt";
+			File.Delete(opened);
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$PWD/$1\" > " + opened + ".new && mv " + opened + ".new " + opened + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+			Menu("menuItem10");
+			for (int wait = 0; wait < 50 && !File.Exists(opened); wait++)
+				System.Threading.Thread.Sleep(100);
+			string chm = File.ReadAllText(opened).Trim();
+			Assert.Equal(Path.Combine(Environment.CurrentDirectory, "myhelp.chm"), chm);
+			Assert.True(File.Exists(chm));
+		}
 	}
 }
