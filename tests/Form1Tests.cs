@@ -62,10 +62,10 @@ namespace WindowsApplication5.Tests
 		}
 
 		/// <summary>
-		/// Waits for the next modal dialog, hands it to look, and closes it with OK. Returns what
-		/// the dialog showed: its title and the text of every control on it.
+		/// Waits for the next modal dialog and closes it with OK. Returns what the dialog showed:
+		/// its title and the text of every control on it.
 		/// </summary>
-		private static Func<string> WhenDialog(Action<Form> look)
+		private static Func<string> WhenDialog()
 		{
 			string seen = null;
 			Timer timer = new Timer();
@@ -78,7 +78,6 @@ namespace WindowsApplication5.Tests
 						continue;
 					timer.Dispose();
 					seen = dialog.Text + "|" + Texts(dialog);
-					look(dialog);
 					dialog.DialogResult = DialogResult.OK;
 					return;
 				}
@@ -155,9 +154,13 @@ namespace WindowsApplication5.Tests
 			Assert.Equal("2019年", Form1.kei_fou);
 		}
 
-		private static double Answer()
+		/// <summary>
+		/// The year of the asked event, looked up in the table as a user looks it up in the list.
+		/// </summary>
+		private string Year()
 		{
-			return (double)typeof(Form1).GetField("try_ans", Hidden).GetValue(null);
+			int row = Array.IndexOf((string[])Field("tb_deki"), Form1.zen_fou, 1);
+			return ((string[])Field("tb_year"))[row];
 		}
 
 		[Fact]
@@ -168,11 +171,11 @@ namespace WindowsApplication5.Tests
 			Assert.Equal(1, Form1.try_level);
 			for (int tick = 0; tick < 6; tick++)
 				Tick("timer2");
-			Func<string> result = WhenDialog(delegate { });
+			Func<string> result = WhenDialog();
 			for (int question = 1; question <= 10; question++)
 			{
 				Assert.Equal(question, Form1.try_que);
-				Keys((Answer() + (question == 2 ? 1 : 0)).ToString());
+				Keys(question == 2 ? "9999" : Year());
 				Press("ken");
 				Tick("timer2");
 			}
@@ -246,7 +249,7 @@ namespace WindowsApplication5.Tests
 		[Fact]
 		public void List_ShowsEveryRowUnderItsEra()
 		{
-			Func<string> list = WhenDialog(delegate { });
+			Func<string> list = WhenDialog();
 			Menu("menuItem11");
 			Assert.StartsWith("年表一覧|閉じる|日本史年表\r\n\r\n[弥生]\r\n 57\t倭の奴国王", list());
 			Assert.Contains("\r\n 1600\t関ヶ原の戦い\r\n\r\n[江戸]\r\n 1603\t", list());
@@ -256,7 +259,7 @@ namespace WindowsApplication5.Tests
 		[Fact]
 		public void Version_ShowsTheTitleRowsNameAndVersion()
 		{
-			Func<string> version = WhenDialog(delegate { });
+			Func<string> version = WhenDialog();
 			Menu("menuItem4");
 			Assert.Equal("バージョン情報|OK|Ver1.1|歴卓|", version());
 		}
@@ -276,7 +279,7 @@ namespace WindowsApplication5.Tests
 		public void BackgroundColour_ComesFromTheDialog()
 		{
 			((ColorDialog)Field("colorDialog1")).Color = Color.Olive;
-			WhenDialog(delegate { });
+			WhenDialog();
 			Menu("menuItem8");
 			Assert.Equal(Color.Olive, form.BackColor);
 		}
@@ -285,7 +288,7 @@ namespace WindowsApplication5.Tests
 		public void ButtonColour_ComesFromTheDialog()
 		{
 			((ColorDialog)Field("colorDialog1")).Color = Color.Pink;
-			WhenDialog(delegate { });
+			WhenDialog();
 			Menu("menuItem9");
 			foreach (string key in new[] { "0", "5", "9", "ken", "up", "down", "ac", "del" })
 				Assert.Equal(Color.Pink, ((Button)Field("button_" + key)).BackColor);
@@ -295,7 +298,7 @@ namespace WindowsApplication5.Tests
 		[Fact]
 		public void OsVersion_NamesTheWindowsVersion()
 		{
-			Func<string> message = WhenDialog(delegate { });
+			Func<string> message = WhenDialog();
 			Menu("menuItem7");
 			Assert.Equal("OSバージョン|OK|", message());
 		}
