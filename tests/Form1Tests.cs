@@ -312,7 +312,7 @@ namespace WindowsApplication5.Tests
 
 			Form1 other = new Form1();
 			other.Show();
-			typeof(Form1).GetMethod("menuItem3_Click", Hidden).Invoke(other, new object[] { null, EventArgs.Empty });
+			((MenuItem)typeof(Form1).GetField("menuItem3", Hidden).GetValue(other)).PerformClick();
 			Assert.True(other.IsDisposed);
 		}
 
