@@ -100,6 +100,8 @@ namespace WindowsApplication5
 		private System.ComponentModel.IContainer components;
 		private byte[] buffer1;
 		private byte[] buffer2;
+		private GCHandle pin_buffer1;
+		private GCHandle pin_buffer2;
 		/// <summary>
 		/// rtb_line is the number of loaded rows. rtb_point is the row shown while browsing, kept
 		/// between 1 and rtb_line-1.
@@ -603,11 +605,13 @@ namespace WindowsApplication5
 			BinaryReader br1 = new BinaryReader(fs1);
 			buffer1=br1.ReadBytes((int)fs1.Length);
 			br1.Close();fs1.Close();
+			pin_buffer1 = GCHandle.Alloc(buffer1, GCHandleType.Pinned);
 		
 			FileStream fs2 = new FileStream("buuu.wav", FileMode.Open, FileAccess.Read);
 			BinaryReader br2 = new BinaryReader(fs2);
 			buffer2=br2.ReadBytes((int)fs2.Length);
 			br2.Close();fs2.Close();
+			pin_buffer2 = GCHandle.Alloc(buffer2, GCHandleType.Pinned);
 			button_Tou.BackColor =Color.Lavender;
 			file_read_csv(filename);
 			mode_chage(-1);
@@ -621,6 +625,7 @@ namespace WindowsApplication5
 				string rbuf = sr.ReadLine();
 				target += rbuf+"\r\n";
 			}
+			sr.Close();
 		}
 		/// <summary>
 		/// Loads up to 300 lines into three parallel arrays. Each line must have at least three
@@ -644,7 +649,7 @@ namespace WindowsApplication5
 			string target = "";
 			string buf    ;
 			int i=0;
-			while(sr.Peek() != -1) 
+			while(sr.Peek() != -1 && i < tb_year.Length) 
 			{
 				buf = sr.ReadLine();
 				target += buf+"\r\n";
@@ -654,12 +659,16 @@ namespace WindowsApplication5
 				tb_gen[i]  = row[2] ;
 				i++;
 			}
+			sr.Close();
 			rtb_line = i;
 			return 0;
 		}
 
 		private void Form1_Closed(object sender, System.EventArgs e)
 		{
+			PlaySound((string)null, 0, 0);
+			pin_buffer1.Free();
+			pin_buffer2.Free();
 			buffer1 = null;
 			buffer2 = null;
 		}
@@ -680,7 +689,7 @@ namespace WindowsApplication5
 					break ;
 				case 1:
 					// SND_MEMORY plays from the byte array and SND_ASYNC returns at once, so
-					// buffer1 and buffer2 must stay referenced while a sound plays.
+					// buffer1 and buffer2 stay pinned from Form1_Load to Form1_Closed.
 					PlaySound(buffer1, 0,SND_ASYNC |  SND_MEMORY);
 					break ;
 				case 2:
@@ -847,7 +856,7 @@ namespace WindowsApplication5
 			else
 			{
 				this.Opacity=1.0;
-				button_Tou.BackColor=Color.Gainsboro;
+				button_Tou.BackColor=Color.Lavender;
 			}
 		}
 //  printstyle = 0 は清掃	印刷する	　其の他は追加で印刷
@@ -858,7 +867,11 @@ namespace WindowsApplication5
 			// Style 0 replaces the image with a blank bitmap. Any other value draws over what is
 			// already there, which is how the offset shadow layers build up.
 			if(printstyle==0)
+			{
+				Image old = pictureBox1.Image;
 				pictureBox1.Image=new Bitmap(pictureBox1.Width,pictureBox1.Height);
+				old.Dispose();
+			}
 
 			Color colorLT = ColorTranslator.FromHtml (piccolor );//文字の内部左右
 			Color colorRB = ColorTranslator.FromHtml (piccolor2);
@@ -869,14 +882,20 @@ namespace WindowsApplication5
 			LinearGradientBrush LGB = new LinearGradientBrush(
 				recta, colorLT, colorRB, LinearGradientMode.ForwardDiagonal);
 			GraphicsPath GP = new GraphicsPath();
+			FontFamily arial = new FontFamily("Arial");
 			GP.AddString(
 				printstr,
-				new FontFamily("Arial"),
+				arial,
 				(int)FontStyle.Regular,
 				fsize ,
 				new Point(curx, cury), StringFormat.GenericDefault);
 			gra.FillPath(LGB, GP);
-			gra.DrawPath(new Pen(Color.Black), GP);
+			gra.DrawPath(Pens.Black, GP);
+			gra.Dispose();
+			javaFont.Dispose();
+			LGB.Dispose();
+			GP.Dispose();
+			arial.Dispose();
 		}
 
 		//  printstyle = 0 は清掃	印刷する	　其の他は追加で印刷
@@ -886,7 +905,11 @@ namespace WindowsApplication5
 			int printstyle)
 		{
 			if(printstyle==0)
+			{
+				Image old = pictureBox1.Image;
 				pictureBox1.Image=new Bitmap(pictureBox1.Width,pictureBox1.Height);
+				old.Dispose();
+			}
 
 			Graphics gra = Graphics.FromImage(pictureBox1.Image);
 			Color colorLT = ColorTranslator.FromHtml (piccolor );//文字の内部左右
@@ -902,6 +925,9 @@ namespace WindowsApplication5
 				rect, colorLT, colorRB, LinearGradientMode.ForwardDiagonal);
 
 			gra.DrawString(printstr, font, brush, (float)curx, (float)cury);
+			gra.Dispose();
+			font.Dispose();
+			brush.Dispose();
 		}
 
 
@@ -1412,7 +1438,7 @@ namespace WindowsApplication5
 				modetype = 0;
 				mode_chage(1);
 			}
-			else if(zen_fou !="")
+			else if(zen_fou !="" && try_ti == 0)
 			{
 				mem = double.Parse(kei_fou);
 				if (mem == try_ans)
@@ -1433,7 +1459,7 @@ namespace WindowsApplication5
 					set_sound(2);
 				}
 				// try_ti = 1 tells the next timer2 tick to move to the next question instead of
-				// running the countdown.
+				// running the countdown, and keeps a second 解答 from scoring this question again.
 				try_ti = 1;
 				this.timer2.Enabled = true;
 				if (try_que>try_all)

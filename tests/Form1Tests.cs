@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -105,6 +106,13 @@ namespace WindowsApplication5.Tests
 			Assert.Equal(new FileInfo("buuu.wav").Length, ((byte[])Field("buffer2")).Length);
 			Assert.Equal(0, Form1.modetype);
 			Assert.Equal("", Form1.kei_fou);
+
+			// A data file longer than the 300-row table loads its first 300 rows.
+			string[] rows = File.ReadAllLines("japan.csv");
+			string longer = Path.Combine(Path.GetTempPath(), "japan-long.csv");
+			File.WriteAllLines(longer, rows.Concat(rows).Concat(rows));
+			typeof(Form1).GetMethod("file_read_csv", Hidden).Invoke(form, new object[] { longer });
+			Assert.Equal(300, (int)Field("rtb_line"));
 		}
 
 		[Fact]
@@ -177,6 +185,8 @@ namespace WindowsApplication5.Tests
 				Assert.Equal(question, Form1.try_que);
 				Keys(question == 2 ? "9999" : Year());
 				Press("ken");
+				// A second 解答 before the next question scores nothing.
+				Press("ken");
 				Tick("timer2");
 			}
 			Assert.Equal(9, Form1.try_ansu);
@@ -222,9 +232,11 @@ namespace WindowsApplication5.Tests
 			PictureBox picture = (PictureBox)Field("pictureBox1");
 			Press("Time");
 			Assert.True(((Timer)Field("timer1")).Enabled);
-			picture.Image = null;
+			Image replaced = picture.Image;
 			Tick("timer1");
-			Assert.NotNull(picture.Image);
+			Assert.NotSame(replaced, picture.Image);
+			// The replaced image is released: a disposed bitmap has no size.
+			Assert.Throws<ArgumentException>(() => replaced.Width);
 			Assert.Equal(Color.White, picture.BackColor);
 			foreach (int type in new[] { 1, 2, 3, 0 })
 			{
