@@ -805,8 +805,8 @@ namespace WindowsApplication5
 						printgrd_string (tb_gen[0],142,17,"DarkRed","Olive",32,1);
 						printgrd_string (tb_gen[0],140,15,"Red","Orange ",32,1);
 
-						printbrush_string(tb_deki[0],292,23,"Green","DarkGreen",try_dis,1);
-						printbrush_string(tb_deki[0],290,21,"GreenYellow","Green",try_dis,1);
+						printbrush_string(tb_deki[0],292,23,"Green","DarkGreen",20,1);
+						printbrush_string(tb_deki[0],290,21,"GreenYellow","Green",20,1);
 						kei_fou = "";
 						modetype = 0;
 						break;
@@ -828,7 +828,7 @@ namespace WindowsApplication5
 						printbrush_string("Level",342,2,"Crimson","Brown",13,1);
 						printbrush_string("Level",340,1,"Fuchsia","DarkOrchid",13,1);
 
-						printbrush_string("(0～9)",342,try_dis,"OrangeRed","OrangeRed",18,1);
+						printbrush_string("(0～9)",342,20,"OrangeRed","OrangeRed",18,1);
 						printbrush_string("(0～9)",340,19,"SandyBrown","Orange",18,1);
 						zen_fou = "";
 						kei_fou = "";
