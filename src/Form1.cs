@@ -680,9 +680,9 @@ namespace WindowsApplication5
 				this.Opacity=(double)i/100;
 			}
 		}
-		public void set_sound(int secd)
+		public void set_sound(int sound)
 		{
-			switch (secd)
+			switch (sound)
 			{
 				case 0:
 					Form1.Beep();
@@ -711,15 +711,15 @@ namespace WindowsApplication5
 		private void menuItem7_Click(object sender, System.EventArgs e)
 		{
 			OperatingSystem os = Environment.OSVersion;
-			string b = os.Version.ToString();
+			string version = os.Version.ToString();
 			// Matches on the leading major.minor of the version string. Versions not listed show
 			// "???".
-			string a =	(0==b.IndexOf("5.1")) ?	"Windows XP" :
-				(0==b.IndexOf("5.0")) ? "Windows 2000" :
-				(0==b.IndexOf("4.0")) ? "Windows NT 4.0" :
-				(0==b.IndexOf("4.9")) ? "Windows Me" :
-				(0==b.IndexOf("4.1")) ? "Windows 98" : "???";
-			MessageBox.Show("このWindowsのバージョンは、"+a+" です", "OSバージョン");
+			string os_name =	(0==version.IndexOf("5.1")) ?	"Windows XP" :
+				(0==version.IndexOf("5.0")) ? "Windows 2000" :
+				(0==version.IndexOf("4.0")) ? "Windows NT 4.0" :
+				(0==version.IndexOf("4.9")) ? "Windows Me" :
+				(0==version.IndexOf("4.1")) ? "Windows 98" : "???";
+			MessageBox.Show("このWindowsのバージョンは、"+os_name+" です", "OSバージョン");
 		}
 
 		private void menuItem4_Click(object sender, System.EventArgs e)
@@ -877,7 +877,7 @@ namespace WindowsApplication5
 			Color colorRB = ColorTranslator.FromHtml (piccolor2);
 
 			Graphics gra = Graphics.FromImage(pictureBox1.Image);
-			Font javaFont = new Font("ＭＳ Ｐ ゴシック", fsize);
+			Font font = new Font("ＭＳ Ｐ ゴシック", fsize);
 			Rectangle recta = new Rectangle(curx,cury,fsize, fsize);
 			LinearGradientBrush LGB = new LinearGradientBrush(
 				recta, colorLT, colorRB, LinearGradientMode.ForwardDiagonal);
@@ -892,7 +892,7 @@ namespace WindowsApplication5
 			gra.FillPath(LGB, GP);
 			gra.DrawPath(Pens.Black, GP);
 			gra.Dispose();
-			javaFont.Dispose();
+			font.Dispose();
 			LGB.Dispose();
 			GP.Dispose();
 			arial.Dispose();
@@ -1073,18 +1073,18 @@ namespace WindowsApplication5
 		}
 		private void try_queset(string handan)
 		{
-			string ittyu = "Level "+try_level;
-			string zenfp = try_que+"/"+try_all;
+			string level_text = "Level "+try_level;
+			string progress = try_que+"/"+try_all;
 
 			printbrush_string(zen_fou,1,1,"DarkGreen","Black",12,0);
 			printbrush_string(zen_fou,0,0,"PaleGreen","Green",12,1);
-			printbrush_string(ittyu,252,29,"Crimson","Brown",13,1);
-			printbrush_string(ittyu,250,28,"Fuchsia","DarkOrchid",13,1);
+			printbrush_string(level_text,252,29,"Crimson","Brown",13,1);
+			printbrush_string(level_text,250,28,"Fuchsia","DarkOrchid",13,1);
 
 			printbrush_string(kei_fou,10,16,"DimGray","DimGray",25,1);
 			printbrush_string(kei_fou,8,15,"Black","Black",25,1);
-			printbrush_string(zenfp,352,16,"Transparent","MidnightBlue",25,1);
-			printbrush_string(zenfp,350,15,"Blue","MidnightBlue",25,1);
+			printbrush_string(progress,352,16,"Transparent","MidnightBlue",25,1);
+			printbrush_string(progress,350,15,"Blue","MidnightBlue",25,1);
 
 			if(handan=="○")
 			{
@@ -1102,20 +1102,20 @@ namespace WindowsApplication5
 
 		private void try_anser()
 		{
-			string ahanp,itti;
-			itti =  "Level "+try_level;
+			string score,level_text;
+			level_text =  "Level "+try_level;
 			// Percentage of correct answers over the question count. For example, 7 of 10 gives
 			// 70, printed with "f0" as "70".
-			double anss = (double)try_ansu/ (double)try_all;
-			anss *= 100;
-			ahanp = "正解数　"+try_ansu;
-			printbrush_string(ahanp,12,16,"LightGreen","DarkGreen",25,0);
-			printbrush_string(ahanp,10,15,"GreenYellow","Lime ",25,1);
-			printbrush_string(itti,342,2,"Crimson","Brown",13,1);
-			printbrush_string(itti,340,1,"Fuchsia","DarkOrchid",13,1);
-			printbrush_string("正解率 "+ anss.ToString("f0")+"%",212,16,"Transparent","MidnightBlue",25,1);
-			printbrush_string("正解率 "+ anss.ToString("f0")+"%",210,15,"Blue","MidnightBlue",25,1);
-			Form2 form2=new Form2(anss.ToString("f0"));
+			double rate = (double)try_ansu/ (double)try_all;
+			rate *= 100;
+			score = "正解数　"+try_ansu;
+			printbrush_string(score,12,16,"LightGreen","DarkGreen",25,0);
+			printbrush_string(score,10,15,"GreenYellow","Lime ",25,1);
+			printbrush_string(level_text,342,2,"Crimson","Brown",13,1);
+			printbrush_string(level_text,340,1,"Fuchsia","DarkOrchid",13,1);
+			printbrush_string("正解率 "+ rate.ToString("f0")+"%",212,16,"Transparent","MidnightBlue",25,1);
+			printbrush_string("正解率 "+ rate.ToString("f0")+"%",210,15,"Blue","MidnightBlue",25,1);
+			Form2 form2=new Form2(rate.ToString("f0"));
 			form2.ShowDialog();
 			form2.Dispose();
 		}
@@ -1136,7 +1136,7 @@ namespace WindowsApplication5
 		/// </summary>
 		private void timer2_Tick(object sender, System.EventArgs e)
 		{
-			string[] itti = new string[]{"    ３",
+			string[] countdown = new string[]{"    ３",
 						"    ２ ",
 						"    １ ",
 						"    ０",
@@ -1171,8 +1171,8 @@ namespace WindowsApplication5
 			{
 				if (try_ansu < 5 )
 				{
-					printbrush_string(itti[try_ansu],202,2,"LightGreen","DarkGreen",30,0);
-					printbrush_string(itti[try_ansu],200,1,"GreenYellow","Lime",30,1);
+					printbrush_string(countdown[try_ansu],202,2,"LightGreen","DarkGreen",30,0);
+					printbrush_string(countdown[try_ansu],200,1,"GreenYellow","Lime",30,1);
 					printbrush_string("Level "+try_level,33,11,"Crimson","Brown",25,1);
 					printbrush_string("Level "+try_level,30,10,"Fuchsia","DarkOrchid",25,1);
 					try_ansu ++;
@@ -1215,15 +1215,15 @@ namespace WindowsApplication5
 					break;
 			}
 			
-			int itti = (int)tkei;
+			int row = (int)tkei;
 			// The row is clamped to 1 .. rtb_line-1. Row 0 is never asked, because its fields are
 			// used as a title elsewhere.
-			if (itti > rtb_line-1)
-				itti = rtb_line-1;
-			if (itti < 1 )
-				itti = 1;
-			zen_fou = tb_deki[itti];
-			try_ans = double.Parse(tb_year[itti]);
+			if (row > rtb_line-1)
+				row = rtb_line-1;
+			if (row < 1 )
+				row = 1;
+			zen_fou = tb_deki[row];
+			try_ans = double.Parse(tb_year[row]);
 			kei_fou = "";
 
 			// Level 10 prefills all but the last two digits of the year as a hint. For example,
@@ -1231,9 +1231,9 @@ namespace WindowsApplication5
 			// hint.
 			if (try_level ==10)
 			{
-				int len =  tb_year[itti].Length;
+				int len =  tb_year[row].Length;
 				if (len>=3)
-					kei_fou = tb_year[itti].Substring(0,len-2);//Left(year(itti),len(year(itti))-2)
+					kei_fou = tb_year[row].Substring(0,len-2);//Left(year(row),len(year(row))-2)
 			}
 		}
 
@@ -1409,12 +1409,12 @@ namespace WindowsApplication5
 			else if ( zen_fou == "")
 			{
 				int sk_fou = int.Parse(kei_fou);
-				int thu    = 0;
+				int year   = 0;
 				rtb_point = rtb_line-1;
 				for(int i = 1;i<rtb_line-1;i++)
 				{
-					thu = int.Parse(tb_year[i]);
-					if( thu >= sk_fou)
+					year = int.Parse(tb_year[i]);
+					if( year >= sk_fou)
 					{
 						rtb_point = i ;
 						break;
@@ -1452,10 +1452,10 @@ namespace WindowsApplication5
 					// The correct year is shown by appending it to zen_fou for one redraw. zen_fou
 					// is then restored, because it also holds the question text and the "End"
 					// marker.
-					string sst = zen_fou;
-					zen_fou = sst+"  "+try_ans;
+					string question = zen_fou;
+					zen_fou = question+"  "+try_ans;
 					try_queset("×");
-					zen_fou = sst;
+					zen_fou = question;
 					set_sound(2);
 				}
 				// try_ti = 1 tells the next timer2 tick to move to the next question instead of
