@@ -710,8 +710,7 @@ namespace WindowsApplication5
 
 		private void menuItem7_Click(object sender, System.EventArgs e)
 		{
-			OperatingSystem os = Environment.OSVersion;
-			string version = os.Version.ToString();
+			string version = Environment.OSVersion.Version.ToString();
 			// Matches on the leading major.minor of the version string. Versions not listed show
 			// "???".
 			string os_name =	(0==version.IndexOf("5.1")) ?	"Windows XP" :
@@ -918,13 +917,11 @@ namespace WindowsApplication5
 			Font font = new Font("ＭＳ Ｐ ゴシック", fsize,FontStyle.Bold);
 			// The scaled rectangle only sizes the gradient. The text itself is drawn at the
 			// unscaled curx, cury.
-			double curyy = cury * 1.1;
-			double ffsz = fsize * 1.65;
-			Rectangle rect = new Rectangle(curx,(int)curyy,fsize,(int)ffsz);
+			Rectangle rect = new Rectangle(curx,(int)(cury * 1.1),fsize,(int)(fsize * 1.65));
 			LinearGradientBrush brush = new LinearGradientBrush(
 				rect, colorLT, colorRB, LinearGradientMode.ForwardDiagonal);
 
-			gra.DrawString(printstr, font, brush, (float)curx, (float)cury);
+			gra.DrawString(printstr, font, brush, curx, cury);
 			gra.Dispose();
 			font.Dispose();
 			brush.Dispose();
@@ -1106,7 +1103,7 @@ namespace WindowsApplication5
 			level_text =  "Level "+try_level;
 			// Percentage of correct answers over the question count. For example, 7 of 10 gives
 			// 70, printed with "f0" as "70".
-			double rate = (double)try_ansu/ (double)try_all;
+			double rate = (double)try_ansu/ try_all;
 			rate *= 100;
 			score = "正解数　"+try_ansu;
 			printbrush_string(score,12,16,"LightGreen","DarkGreen",25,0);
