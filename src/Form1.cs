@@ -876,7 +876,6 @@ namespace WindowsApplication5
 			Color colorRB = ColorTranslator.FromHtml (piccolor2);
 
 			Graphics gra = Graphics.FromImage(pictureBox1.Image);
-			Font font = new Font("ＭＳ Ｐ ゴシック", fsize);
 			Rectangle recta = new Rectangle(curx,cury,fsize, fsize);
 			LinearGradientBrush LGB = new LinearGradientBrush(
 				recta, colorLT, colorRB, LinearGradientMode.ForwardDiagonal);
@@ -891,7 +890,6 @@ namespace WindowsApplication5
 			gra.FillPath(LGB, GP);
 			gra.DrawPath(Pens.Black, GP);
 			gra.Dispose();
-			font.Dispose();
 			LGB.Dispose();
 			GP.Dispose();
 			arial.Dispose();
